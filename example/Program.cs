@@ -8,7 +8,7 @@ using UnityEngine;
 
 public static class Program
 {
-    const float Step = 0.02f;
+    public const float Step = 0.02f;
     const int EnemyLayer = 8;
 
     public static void Main()
@@ -31,12 +31,18 @@ public static class Program
             }
             else if (words[0] == "wait")
             {
-                for (int i = 0; i < Math.Round(float.Parse(words[1]) / Step); i++)
-                {
-                    Engine.Frame(Step);
-                }
+                Wait(float.Parse(words[1]));
             }
             Print();
+        }
+    }
+
+    /// <summary>Runs frames of Step for that many seconds.</summary>
+    public static void Wait(float seconds)
+    {
+        for (int i = 0; i < Math.Round(seconds / Step); i++)
+        {
+            Engine.Frame(Step);
         }
     }
 

@@ -10,7 +10,7 @@ using Xunit;
 /// <summary>Each test builds its scenes as the example does, with its saves in a folder of its own.</summary>
 public abstract class SceneTest
 {
-    protected const float Step = 0.02f;
+    protected const float Step = Program.Step;
 
     protected SceneTest()
     {
@@ -23,13 +23,7 @@ public abstract class SceneTest
 
     protected static int Count(string prefix) => Engine.objects.Count(o => o.name.StartsWith(prefix));
 
-    protected static void Wait(float seconds)
-    {
-        for (int i = 0; i < Math.Round(seconds / Step); i++)
-        {
-            Engine.Frame(Step);
-        }
-    }
+    protected static void Wait(float seconds) => Program.Wait(seconds);
 
     /// <summary>Runs the frames and gives the time between one copy named so and the next.</summary>
     protected static List<float> Gaps(string prefix, float seconds)
